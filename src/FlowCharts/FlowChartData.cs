@@ -33,6 +33,7 @@ namespace EvriNor.FlowCharts
     [XmlInclude(typeof(TriggerConversationNode))]
     [XmlInclude(typeof(QuestNode))]
     [XmlInclude(typeof(ObjectiveNode))]
+    [XmlInclude(typeof(ConditionalNode))]
     
     public class FlowChartData : ICloneable
     {

@@ -7,6 +7,7 @@
  */
 using System;
 using System.ComponentModel;
+using EvriNor.Extender;
 
 namespace EvriNor.FlowCharts
 {

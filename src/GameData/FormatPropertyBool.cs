@@ -48,8 +48,8 @@ namespace EvriNor.GameData
         /// </summary>
         static Attribute[] s_attributes = new Attribute[]
         {
-            new EvriNor.FlowCharts.CheckBoxFeelAttribute(),
-            new EvriNor.FlowCharts.CheckBoxLookAttribute()
+            new EvriNor.CheckBoxFeelAttribute(),
+            new EvriNor.CheckBoxLookAttribute()
         };
     }
 

@@ -8,7 +8,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-using PG.Core;
 
 namespace EvriNor.GameData
 {

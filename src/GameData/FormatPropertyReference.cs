@@ -52,9 +52,9 @@ namespace EvriNor.GameData
         /// </summary>
         static Attribute[] s_attributes = new Attribute[]
         {
-            new EvriNor.FlowCharts.GameDataReferenceAttribute(),
-            new EvriNor.FlowCharts.EditButtonFeelAttribute(),
-            new EvriNor.FlowCharts.ButtonSettingsAttribute("...", false)
+            new EvriNor.GameDataReferenceAttribute(),
+            new EvriNor.EditButtonFeelAttribute(),
+            new EvriNor.ButtonSettingsAttribute("...", false)
         };
     }
 

@@ -6,7 +6,6 @@
 using System;
 using System.ComponentModel;
 
-using PG.Core;
 
 namespace EvriNor.GameData
 {

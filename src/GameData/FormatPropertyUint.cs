@@ -5,7 +5,6 @@
 using System;
 using System.ComponentModel;
 
-using PG.Core;
 
 namespace EvriNor.GameData
 {

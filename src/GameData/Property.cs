@@ -19,6 +19,7 @@ namespace EvriNor.GameData
     [XmlInclude(typeof(PropertyColor))]
     [XmlInclude(typeof(PropertyEnum))]
     [XmlInclude(typeof(PropertyInt))]
+    [XmlInclude(typeof(PropertyReference))]
     public abstract class Property : ICloneable
     {
         [Browsable(false)]

@@ -4,7 +4,6 @@
 using System;
 using System.Xml.Serialization;
 
-using PG.Core;
 
 namespace EvriNor.GameData
 {

@@ -8,7 +8,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-using PG.Core;
 
 namespace EvriNor.Tools
 {

@@ -106,9 +106,7 @@ namespace EvriNor.FlowCharts.Quests
         public override object Clone()
         {
             QuestData newData = MemberwiseClone() as QuestData;
-
-            //clear out the lists
-            newData.Nodes.Clear();
+            newData.Nodes = new List<FlowChartNode>();
 
             //go through each list and clone it and add it to the new quest data
             Nodes.ForEach(s => newData.Nodes.Add(s.Clone() as FlowChartNode));
