@@ -1,7 +1,7 @@
 /*
  * The saved data of one script call: the full signature of the called method, as ScriptEntry
- * builds it (e.g. "Boolean IsAlive(Int32, String)"). A call made from a ScriptEntry takes that
- * entry's FullName, so it can be saved to XML and found again by name without the MethodInfo.
+ * builds it (e.g. "Boolean IsAlive(Int32, String)"), kept as text so that it can be saved to XML
+ * and found again by name without the MethodInfo.
  */
 using System;
 
@@ -15,11 +15,6 @@ namespace EvriNor.FlowCharts
         public ScriptCallData()
         {
             FullName = String.Empty;
-        }
-
-        public ScriptCallData(ScriptEntry entry)
-        {
-            FullName = entry.FullName;
         }
 
         public object Clone()

@@ -39,8 +39,8 @@ namespace EvriNor.GlobalVariables
         public virtual object Clone()
         {
             GlobalVariablesData data = (GlobalVariablesData)base.MemberwiseClone();
-            data.Folders.Clear();
-            data.GlobalVariables.Clear();
+            data.Folders = new List<Folder>();
+            data.GlobalVariables = new List<GlobalVariable>();
 
             Folders.ForEach(delegate(Folder s)
             {

@@ -68,8 +68,8 @@ namespace EvriNor.FlowCharts.Conversations
         public override object Clone()
         {
             ConversationData data = (ConversationData)base.MemberwiseClone();
-            data.Nodes.Clear();
-            data.CharacterMappings.Clear();
+            data.Nodes = new List<FlowChartNode>();
+            data.CharacterMappings = new List<CharacterMapping>();
 
             Nodes.ForEach(delegate(FlowChartNode s)
             {

@@ -79,7 +79,7 @@ namespace EvriNor.FlowCharts.Conversations
                     foreach (Int32 childID in bankNode.ChildNodeIDs)
                     {
                         // Make sure we haven't already used this node
-                        if (m_depthList.Find(delegate(DepthNode s) { return s.Node == node; }) == null)
+                        if (m_depthList.Find(delegate(DepthNode s) { return s.Node == table[childID]; }) == null)
                         {
                             DepthNode child = new DepthNode(lastNode, table[childID]);
                             m_depthList.Add(child);
