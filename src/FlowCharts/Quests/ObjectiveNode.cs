@@ -136,6 +136,16 @@ namespace EvriNor.FlowCharts.Quests
             return base.Clone();
         }
 
+        public override void CloneLists(FlowChartNode node)
+        {
+            base.CloneLists(node);
+            ObjectiveNode objectiveNode = node as ObjectiveNode;
+            if (objectiveNode != null)
+            {
+                AddendumIDs = new List<int>(objectiveNode.AddendumIDs);
+            }
+        }
+
         #region ToString
 
         public override string ToString()
