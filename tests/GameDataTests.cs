@@ -171,6 +171,5 @@ namespace EvriNor.Tests
                 Assert.False(property.IsEqualTo(component.Properties[(i + 1) % wrong.Length]));
             }
         }
-
     }
 }
