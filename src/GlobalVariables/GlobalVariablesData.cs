@@ -233,7 +233,7 @@ namespace EvriNor.GlobalVariables
                 // Remove any directory associated with the root
                 if (folder.Path.Contains("\\"))
                 {
-                    folder.Path = folder.Path.Substring(folder.Path.LastIndexOf("\\"));
+                    folder.Path = folder.Path.Substring(folder.Path.LastIndexOf("\\") + 1);
                 }
 
                 // Update the child folders
