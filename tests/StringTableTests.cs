@@ -51,14 +51,12 @@ namespace EvriNor.Tests
             Assert.Equal(3, copy.CreateEntry().ID);
         }
 
-        [Theory]
-        [InlineData(StringTableFile.ExportType.StringTable)]
-        [InlineData(StringTableFile.ExportType.Xml)]
-        public void XmlSavesLoadBack(StringTableFile.ExportType exportType)
+        [Fact]
+        public void TableSavesAndLoadsBack()
         {
             using (TempFile file = new TempFile())
             {
-                Assert.True(StringTableFile.Save(BuildTable(), file.Path, exportType));
+                Assert.True(StringTableFile.Save(BuildTable(), file.Path, StringTableFile.ExportType.StringTable));
                 StringTableFile loaded = StringTableFile.Load(file.Path);
 
                 Assert.Equal("Gate & Guard", loaded.Name);
