@@ -1,5 +1,5 @@
 /*
- * Ties extra tool data to the object that owns it: a node, a link or a chart. The owner is set
+ * The extender of a node, a link or a chart, tied to the object that owns it. The owner is set
  * with SetSourceObject after construction, loading or cloning and untied with ClearSourceObject.
  * Only the extender is written to XML; the owner it points at is not.
  */
