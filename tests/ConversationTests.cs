@@ -167,6 +167,13 @@ namespace EvriNor.Tests
         }
 
         [Fact]
+        public void EmptyConversationHasNoRunsAndNothingToWalk()
+        {
+            Assert.Empty(new ConversationData().GenerateNodeRuns());
+            Assert.False(new BreadthEnumeration(new SortedDictionary<int, FlowChartNode>()).MoveNext());
+        }
+
+        [Fact]
         public void CloneLeavesTheSourceIntact()
         {
             ConversationData source = BuildConversation();

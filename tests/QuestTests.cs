@@ -83,6 +83,8 @@ namespace EvriNor.Tests
             copy.EndStates.RemoveAt(1);
             copy.GetNodeByID(1).Links.Clear();
             ((ObjectiveNode)copy.GetNodeByID(1)).AddendumIDs.Clear();
+            copy.Events[0].DisplayName = "Changed";
+            copy.Events.RemoveAt(1);
 
             Assert.Equal(6, source.Nodes.Count);
             Assert.Equal(6, copy.Nodes.Count);
@@ -90,6 +92,9 @@ namespace EvriNor.Tests
             Assert.Single(source.GetNodeByID(1).Links);
             Assert.Equal(new[] { 4 }, ((ObjectiveNode)source.GetNodeByID(1)).AddendumIDs);
             Assert.NotSame(source.GetNodeByID(0), copy.GetNodeByID(0));
+            Assert.Equal(7, source.Events.Count);
+            Assert.Equal(new[] { "Meet", "Slay" }, source.Events.GetRange(0, 2).ConvertAll(s => s.DisplayName));
+            Assert.Equal("Changed", copy.Events[0].DisplayName);
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace EvriNor.FlowCharts.Conversations
     [Serializable]
     public class BreadthEnumeration : IEnumerator
     {
-        private int m_depthIndex = 0;
+        private int m_depthIndex = -1;
         private int m_childIndex = 0;
         /// <summary>
         /// The outer index is the level; each inner list holds that level's nodes in the order they
@@ -95,16 +95,16 @@ namespace EvriNor.FlowCharts.Conversations
         }
 
         /// <summary>
-        /// After Reset, the first call only steps onto level 0 and keeps child index 0. Later calls
-        /// advance within a level, roll over to the start of the next level, and return false once
-        /// past the last level.
+        /// A new walk starts as after Reset. The first call only steps onto level 0, keeps child
+        /// index 0 and returns whether there is a level 0. Later calls advance within a level, roll
+        /// over to the start of the next level, and return false once past the last level.
         /// </summary>
         public bool MoveNext()
         {
             if (m_depthIndex == -1)
             {
                 m_depthIndex++;
-                return true;
+                return m_breadthList.Count > 0;
             }
 
             // Move to the next child

@@ -138,7 +138,7 @@ namespace EvriNor.FlowCharts.Conversations
             if (m_index == -1)
             {
                 m_index++;
-                return true;
+                return m_depthList.Count > 0;
             }
 
             m_index++;

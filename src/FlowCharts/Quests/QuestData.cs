@@ -107,9 +107,11 @@ namespace EvriNor.FlowCharts.Quests
         {
             QuestData newData = MemberwiseClone() as QuestData;
             newData.Nodes = new List<FlowChartNode>();
+            newData.Events = new List<QuestEvent>();
 
             //go through each list and clone it and add it to the new quest data
             Nodes.ForEach(s => newData.Nodes.Add(s.Clone() as FlowChartNode));
+            Events.ForEach(s => newData.Events.Add(s.Clone() as QuestEvent));
             return newData;
         }
 
