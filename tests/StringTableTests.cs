@@ -86,6 +86,14 @@ namespace EvriNor.Tests
                 Assert.Equal(Path.GetFileNameWithoutExtension(file.Path), sheet.GetElementsByTagName("Title")[0].InnerText);
 
                 Assert.Equal("Invalid", StringTableFile.Load(file.Path).Name);
+
+                StringTableFile longTable = BuildTable();
+                for (int i = 0; i < 60; i++)
+                    longTable.Entries.Add(longTable.CreateEntry("Line " + i));
+                Assert.True(StringTableFile.Save(longTable, file.Path, StringTableFile.ExportType.Crytek));
+                sheet.Load(file.Path);
+                XmlElement table = (XmlElement)sheet.SelectSingleNode("//ss:Table", ns);
+                Assert.Equal(table.SelectNodes("ss:Row", ns).Count.ToString(), table.GetAttribute("ExpandedRowCount", ns.LookupNamespace("ss")));
             }
         }
 

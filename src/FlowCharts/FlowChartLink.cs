@@ -123,12 +123,12 @@ namespace EvriNor.FlowCharts
         }
 
         /// <summary>
-        /// overriden so the compiler doesn't complain
+        /// built from the same values that Equals compares, so equal links hash alike
         /// </summary>
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ToNodeID ^ (FromNodeID << 16) ^ PointsToGhost.GetHashCode();
         }
 
         /// <summary>

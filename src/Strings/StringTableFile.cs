@@ -264,7 +264,7 @@ namespace EvriNor.Strings
                 {
                     try
                     {
-                        WriteCrytekHeader(w, filename);
+                        WriteCrytekHeader(w, filename, stringTableFile.Entries.Count);
                         WriteCrytekStrings(w, stringTableFile);
                         WriteCrytekFooter(w);
                     }
@@ -294,11 +294,12 @@ namespace EvriNor.Strings
         /// <summary>
         /// Writes everything above the data rows as one fixed block: document properties, the cell
         /// styles that later rows refer to by ss:ID, the four column definitions and three header
-        /// rows. The only variable part is the title, which is the file name without folder or
-        /// extension, e.g. "menu" for a path ending in menu.xml. Entry rows written later use these
+        /// rows. The variable parts are the title, which is the file name without folder or
+        /// extension, e.g. "menu" for a path ending in menu.xml, and the table's row count: the
+        /// three header rows, the name row and one row per entry. Entry rows written later use these
         /// style IDs, so removing or renaming a style here breaks those references.
         /// </summary>
-        static void WriteCrytekHeader(StreamWriter writer, string filename)
+        static void WriteCrytekHeader(StreamWriter writer, string filename, int entryCount)
         {
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
@@ -310,7 +311,7 @@ namespace EvriNor.Strings
             builder.AppendLine(" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"");
             builder.AppendLine(" xmlns:html=\"http://www.w3.org/TR/REC-html40\">");
             builder.AppendLine(" <DocumentProperties xmlns=\"urn:schemas-microsoft-com:office:office\">");
-            builder.AppendLine("  <Title>" + Path.GetFileNameWithoutExtension(filename) + "</Title>");
+            builder.AppendLine("  <Title>" + System.Security.SecurityElement.Escape(Path.GetFileNameWithoutExtension(filename)) + "</Title>");
             builder.AppendLine("  <Author>Studio Tools Exporter</Author>");
             builder.AppendLine("  <LastAuthor>jdoe</LastAuthor>");
             builder.AppendLine("  <LastPrinted>2003-10-30T09:38:41Z</LastPrinted>");
@@ -470,7 +471,7 @@ namespace EvriNor.Strings
             builder.AppendLine("   <NamedRange ss:Name=\"Print_Area\" ss:RefersTo=\"=Sheet1!R1C3:R2C4\"/>");
             builder.AppendLine("  </Names>");
             // Every cell defaults to style s62, which aligns text to the top and wraps it.
-            builder.AppendLine("  <Table ss:ExpandedColumnCount=\"4\" ss:ExpandedRowCount=\"58\" x:FullColumns=\"1\"");
+            builder.AppendLine("  <Table ss:ExpandedColumnCount=\"4\" ss:ExpandedRowCount=\"" + (entryCount + 4) + "\" x:FullColumns=\"1\"");
             builder.AppendLine("   x:FullRows=\"1\" ss:StyleID=\"s62\">");
             // Four columns, left to right: a narrow blank margin, the key, the original text and
             // the translated text. This matches the cell order of each entry row.
