@@ -68,7 +68,7 @@ namespace EvriNor.FlowCharts
         /// The constructor does not call this, so ClassExtender is null until set here or by
         /// deserialization, and SetSourceObject needs it set.
         /// </summary>
-        protected void IntClassExtender()
+        protected void InitClassExtender()
         {
             ClassExtender = new EvriNor.Extender.ClassExtender();
             ClassExtender.SetSourceObject(this);

@@ -61,7 +61,7 @@ namespace EvriNor.FlowCharts.Conversations
             SceneLocation = "SCENE LOCATION";
             SceneTime = "SCENE TIME";
 
-            IntClassExtender();
+            InitClassExtender();
         }
 
 
@@ -265,8 +265,8 @@ namespace EvriNor.FlowCharts.Conversations
                 }
             }
 
-            // -1 means no non-ghost link enters the node.
-            return -1;
+            // INVALID_NODE_ID means no non-ghost link enters the node.
+            return FlowChartNode.INVALID_NODE_ID;
         }
 
 

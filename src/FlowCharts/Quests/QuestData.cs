@@ -92,7 +92,7 @@ namespace EvriNor.FlowCharts.Quests
 
             // Runs after every field has its default, so the extender is set up on a fully built
             // quest.
-            IntClassExtender();
+            InitClassExtender();
         }
 
         #endregion
