@@ -28,11 +28,11 @@ namespace EvriNor.FlowCharts
         public uint PackageID { get; set; }
 
         /// <summary>
-        /// ContainerNodeID equal to -1 (INVALID_NODE_ID, the constructor default) means the node
-        /// sits in no container.
+        /// ContainerNodeID equal to INVALID_NODE_ID, the constructor default, means the node sits
+        /// in no container.
         /// </summary>
         [Browsable(false), XmlIgnore]
-        public bool IsInContainer => (ContainerNodeID != -1);
+        public bool IsInContainer => (ContainerNodeID != INVALID_NODE_ID);
 
         [Browsable(false)]
         public int ContainerNodeID { get; set; }

@@ -28,9 +28,9 @@ namespace EvriNor.FlowCharts.Conversations
         {
             Type = BookmarkType.Unassigned;
             Name = String.Empty;
-            // Both IDs stay at -1 until a node is assigned.
-            NodeID = -1;
-            GhostNodeParentID = -1;
+            // Both IDs stay invalid until a node is assigned.
+            NodeID = FlowChartNode.INVALID_NODE_ID;
+            GhostNodeParentID = FlowChartNode.INVALID_NODE_ID;
         }
     }
 }

@@ -90,7 +90,7 @@ namespace EvriNor.FlowCharts.Quests
         public QuestEventTalk()
         {
             Conversation = string.Empty;
-            NodeID = -1;
+            NodeID = FlowChartNode.INVALID_NODE_ID;
         }
     }
 }
