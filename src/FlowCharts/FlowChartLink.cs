@@ -91,7 +91,7 @@ namespace EvriNor.FlowCharts
         {
             // The copy shares this link's ClassExtender object, whose source object is still this
             // link.
-            return MemberwiseClone() as FlowChartLink;
+            return MemberwiseClone();
         }
 
         /// <summary>

@@ -146,18 +146,14 @@ namespace EvriNor.Strings
             XmlSerializer x = new XmlSerializer(typeof(StringTableFile));
             using (StreamReader sr = new StreamReader(filename))
             {
-                object o = null;
-
                 try
                 {
-                    o = x.Deserialize(sr) as StringTableFile;
+                    return x.Deserialize(sr) as StringTableFile;
                 }
                 catch (Exception)
                 {
                     return new StringTableFile("Invalid");
                 }
-
-                return o as StringTableFile;
             }
         }
 

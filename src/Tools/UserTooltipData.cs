@@ -71,10 +71,10 @@ namespace EvriNor.Tools
 
         public string GetTooltipText(string className, string variableName)
         {
-            UserTooltip temp = GetTooltip(className, variableName);
-            if (temp == null)
+            UserTooltip tooltip = GetTooltip(className, variableName);
+            if (tooltip == null)
                 return String.Empty;
-            return temp.Text;
+            return tooltip.Text;
         }
 
         public void Sort()

@@ -77,9 +77,8 @@ namespace EvriNor.FlowCharts.Conversations
 
 		public override object Clone()
 		{
-			// Makes a shallow copy. The cast cannot fail because MemberwiseClone returns an object
-			// of this instance's own runtime type.
-			return this.MemberwiseClone() as DialogueLink;
+			// Makes a shallow copy of this instance's own runtime type.
+			return this.MemberwiseClone();
 		}
 	}
 }

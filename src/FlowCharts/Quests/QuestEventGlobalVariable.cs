@@ -62,7 +62,7 @@ namespace EvriNor.FlowCharts.Quests
         public override object Clone()
         {
             // A shallow copy is enough because the added members are two strings and an int.
-            return MemberwiseClone() as object;
+            return MemberwiseClone();
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace EvriNor.FlowCharts.Quests
         {
             // A shallow copy, so the clone shares the ClassExtender with this link, just as the
             // base Clone does.
-            return MemberwiseClone() as object;
+            return MemberwiseClone();
         }
 
         #endregion
